@@ -35,4 +35,9 @@ public class ModuleManager : MonoBehaviour {
             }
         }
     }
+
+    public void btnNext_Click()
+    {
+        Application.LoadLevel("Fight");
+    }
 }
