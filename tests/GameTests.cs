@@ -138,6 +138,16 @@ public class GameTests
         return seen;
     }
 
+    /// <summary>The tap loads the main menu without the player, and one sound object goes on into it.</summary>
+    static void BackAtTheMainMenuAfter(string tap)
+    {
+        Run(tap);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.Null(Player);
+        Run("wait 0.1");
+        Assert.Single(Object.FindObjectsOfType<SoundManager>());
+    }
+
     [Fact]
     public void Ends_an_enemy_at_0_gives_KO_and_Win_and_btnNext_brings_the_next_opponent_then_the_main_menu()
     {
@@ -153,11 +163,7 @@ public class GameTests
         Assert.Equal(100, Player.GetComponent<HP>().hp);
 
         Assert.Contains(WinFight(), s => s.Contains("shown: Win"));
-        Run("tap btnNext");
-        Assert.Equal("MainMenu", Application.loadedLevelName);
-        Assert.Null(Player);
-        Run("wait 0.1");
-        Assert.Single(Object.FindObjectsOfType<SoundManager>());
+        BackAtTheMainMenuAfter("tap btnNext");
     }
 
     [Fact]
@@ -167,11 +173,7 @@ public class GameTests
         var screen = "";
         for (int i = 0; i < 300 && !screen.Contains("btnMainMenu"); i++) screen = Run("wait 1");
         Assert.Contains("shown: Lose", screen);
-        Run("tap btnMainMenu");
-        Assert.Equal("MainMenu", Application.loadedLevelName);
-        Assert.Null(Player);
-        Run("wait 0.1");
-        Assert.Single(Object.FindObjectsOfType<SoundManager>());
+        BackAtTheMainMenuAfter("tap btnMainMenu");
     }
 
     [Fact]
