@@ -188,13 +188,14 @@ public class GameController : MonoBehaviour {
 	public void Reload_HP(){
 		for(int i=0;i<arrHPMana.Length;i++){
 			// ma is shared and grows once per bar per frame, so with n bars the fill rises n/4 per
-			// second; it is never reset here.
+			// second; Default_HP sets it back to 0 for the next fight.
 			ma += Time.deltaTime/4;
 			arrHPMana[i].GetComponent<Image>().fillAmount = (float)ma;
 		}
 	}
 
 	void Default_HP(){
+		ma = 0;
 		for(int i=0;i<arrHPMana.Length;i++){
 			arrHPMana[i].GetComponent<Image>().fillAmount = 0;
 			arrHPMana[i].transform.localScale = new Vector3(1f,1f,1f);
@@ -376,6 +377,8 @@ public class GameController : MonoBehaviour {
 
 	public void btnMainMenu_Click(){
 		Application.LoadLevel("MainMenu");
+		GameObject gm = GameObject.FindGameObjectWithTag("Music");
+		Destroy(gm);
 		Destroy(player);
 	}
 

@@ -17,6 +17,7 @@ public class HP : MonoBehaviour {
 
 	GameController GC;
 	float pos;
+	bool knocked;
 	public GameObject[] effect;
 
 	public GameObject eff_bang;
@@ -120,9 +121,11 @@ public class HP : MonoBehaviour {
 
 	/// <summary>
 	/// Only projectiles with another side's ID hurt. Shield cuts damage: rocket/laser 25 to 10,
-	/// machine gun 8 to 3, fire 25 to 10. Example: four unshielded rockets take 100 to 0.
+	/// machine gun 8 to 3, fire 25 to 10. Example: four unshielded rockets take 100 to 0. A dead
+	/// fighter (hp -1) takes no more hits.
 	/// </summary>
 	void OnTriggerEnter2D (Collider2D col){	//Co dieu kien nhat dinh
+		if(hp < 0) return;
 		if(col.tag == "Rocket" || col.tag == "Laze"){
 			if(ID != col.GetComponent<ID_Fight>().ID){//Di shoot doi phuong
 				if(GetComponent<Weapons>().WS == Weapons_Use.Shield){
@@ -171,10 +174,12 @@ public class HP : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Knocks the fighter 0.4 units away from the centre for 0.1 s, then restores the saved x.
+	/// Knocks the fighter 0.4 units away from the centre for 0.1 s, then restores the saved x. A hit
+	/// during a knock-back keeps the x saved before it.
 	/// </summary>
 	void hit(){
-		pos = transform.position.x;
+		if(!knocked) pos = transform.position.x;
+		knocked = true;
 
 		if(tag == "Player"){
 			transform.position = new Vector3(transform.position.x-0.4f, transform.position.y, transform.position.z);
@@ -188,6 +193,7 @@ public class HP : MonoBehaviour {
 	IEnumerator EE(){
 		yield return new WaitForSeconds(0.1f);
 		transform.position = new Vector3(pos, transform.position.y, transform.position.z);
+		knocked = false;
 	}
 
 }

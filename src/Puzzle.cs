@@ -18,7 +18,6 @@ public class Puzzle : MonoBehaviour {
         if(col.gameObject.name == name)
         {
             // Turning off drag and both colliders stops a placed piece from matching again.
-            transform.parent.gameObject.SetActive(false);
             transform.parent.GetComponent<Drag>().enabled = false;
             GetComponent<BoxCollider2D>().enabled = false;
             col.GetComponent<BoxCollider2D>().enabled = false;

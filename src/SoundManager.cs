@@ -15,10 +15,6 @@ public class SoundManager : MonoBehaviour {
 	public GameObject music_T_rex;
 
 	void Start () {
-		// A sound object left over from the last game gives way to the main menu's new one.
-		if(SML){
-			Destroy(SML.gameObject);
-		}
 		SML = this;
 		DontDestroyOnLoad(gameObject);
 	}

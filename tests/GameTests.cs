@@ -69,6 +69,7 @@ public class GameTests
 
         Run("drag piece_Than 0 0");
         Assert.Equal(1, Alpha("Than"));
+        Assert.True(GameObject.Find("piece_Than"));
         Assert.Equal((1, 2, 1), (md.Step_1, md.Step_2, md.Step_3));
         Assert.Null(GameObject.Find("piece_Dau"));
 
@@ -79,6 +80,7 @@ public class GameTests
         Run("drag piece_Dau -2 1.5", "drag piece_Duoi 2 1");
         Assert.Equal((0, 0, 1), (md.Step_1, md.Step_2, md.Step_3));
         Assert.DoesNotContain("btnNext", Run("wait 1"));
+        Assert.Null(GameObject.Find("piece_Than"));
 
         Run("drag piece_Sung -2 -1");
         Assert.Equal(0, md.Step_3);
@@ -189,6 +191,13 @@ public class GameTests
             wp.Active_Weapons("MG", Player.transform, null);
             Run("wait 1");
         }
+        string Burst()
+        {
+            wp.Active_Weapons("MG", Player.transform, null);
+            Run("wait 0.04");
+            wp.Active_Weapons("MG", Player.transform, null);
+            return Run("wait 1");
+        }
         wp.posRocket.position += new Vector3(0, 10, 0);
         Volley();
         Assert.Equal(100, Player.GetComponent<HP>().hp);
@@ -196,6 +205,12 @@ public class GameTests
         ew.Active_Weapons("Shield", ew.posShield, ew.posShield.gameObject);
         Volley();
         Assert.Equal(54, hp.hp);
+
+        var x = Enemy.transform.position.x;
+        Burst();
+        Assert.Equal(x, Enemy.transform.position.x);
+        hp.hp = 3;
+        Assert.Single(Burst().Split(new[] { ", ", "\n" }, 0), s => s == "Dead");
     }
 
     [Fact]
