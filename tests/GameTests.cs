@@ -210,7 +210,7 @@ public class GameTests
         Burst();
         Assert.Equal(x, Enemy.transform.position.x);
         hp.hp = 3;
-        Assert.Single(Burst().Split(new[] { ", ", "\n" }, 0), s => s == "Dead");
+        Assert.Single(Burst().Split(new[] { ", ", "\n" }, System.StringSplitOptions.None), s => s == "Dead");
     }
 
     [Fact]
