@@ -1,9 +1,5 @@
-#region
-
 using System;
 using GoogleMobileAds.Api;
-
-#endregion
 
 namespace GoogleMobileAds.Common
 {
