@@ -8,28 +8,28 @@ public class MoveAI : MonoBehaviour
 
 	private void Start()
 	{
-		lastPos = base.transform.position;
+		lastPos = transform.position;
 	}
 
 	private void Update()
 	{
 		// Speed is 10 units per second, scaled by frame time; MoveTowards never overshoots, so the
 		// character stops exactly on Target.
-		base.transform.position = Vector3.MoveTowards(base.transform.position, Target.position, Time.deltaTime * 10f);
+		transform.position = Vector3.MoveTowards(transform.position, Target.position, Time.deltaTime * 10f);
 		if (TrainMove())
 		{
-			base.transform.GetComponent<PlayerController>().playerAnimator.Play("Run");
+			transform.GetComponent<PlayerController>().playerAnimator.Play("Run");
 		}
 		else
 		{
-			base.transform.GetComponent<PlayerController>().playerAnimator.Play("Idle");
+			transform.GetComponent<PlayerController>().playerAnimator.Play("Idle");
 		}
 	}
 
 	private bool TrainMove()
 	{
-		Vector3 vector = base.transform.position - lastPos;
-		lastPos = base.transform.position;
+		Vector3 vector = transform.position - lastPos;
+		lastPos = transform.position;
 		// Any frame displacement above 0.001 units counts as moving.
 		return vector.magnitude > 0.001;
 	}
