@@ -25,12 +25,12 @@ public class Arena : MonoBehaviour
 		{
 			col.GetComponent<Rigidbody2D>().gravityScale = 0;
 			// Zero gravity plus a Y freeze holds the player at the arena's height.
-			col.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY;;
+			col.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionY;
 		}
 		if(col.tag == "Enemy")
 		{
 			col.GetComponent<Rigidbody2D>().gravityScale = 0;
-			col.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;;
+			col.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
 		}
 	}
 }
