@@ -16,7 +16,7 @@ public class MoveAI : MonoBehaviour
 		// Speed is 10 units per second, scaled by frame time; MoveTowards never overshoots, so the
 		// character stops exactly on Target.
 		transform.position = Vector3.MoveTowards(transform.position, Target.position, Time.deltaTime * 10f);
-		if (TrainMove())
+		if (IsMoving())
 		{
 			transform.GetComponent<PlayerController>().playerAnimator.Play("Run");
 		}
@@ -26,7 +26,7 @@ public class MoveAI : MonoBehaviour
 		}
 	}
 
-	private bool TrainMove()
+	private bool IsMoving()
 	{
 		Vector3 vector = transform.position - lastPos;
 		lastPos = transform.position;
