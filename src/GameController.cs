@@ -190,7 +190,7 @@ public class GameController : MonoBehaviour {
 			// ma is shared and grows once per bar per frame, so with n bars the fill rises n/4 per
 			// second; Default_HP sets it back to 0 for the next fight.
 			ma += Time.deltaTime/4;
-			arrHPMana[i].GetComponent<Image>().fillAmount = (float)ma;
+			arrHPMana[i].GetComponent<Image>().fillAmount = ma;
 		}
 	}
 
