@@ -15,7 +15,7 @@ public class GameController : MonoBehaviour {
 	public GameObject[] arrHPMana;
 	public GameObject player_HP;
 	public static bool b_readyFight;
-	float ma;
+	float hpFill;
 	public GameObject[] arrNotification;
 	public static bool b_Battle;
 	/// <summary>
@@ -41,7 +41,7 @@ public class GameController : MonoBehaviour {
 
 	public GameObject arena;
 
-	bool po;
+	bool hpFilled;
 
 	public GameObject BG;
 
@@ -65,14 +65,14 @@ public class GameController : MonoBehaviour {
 		Enemy = GameObject.FindGameObjectWithTag("Enemy");
 		// HP bars fill only between b_readyFight turning true and the 3 s He() delay; Invoke is
 		// queued again each of those frames.
-		if(b_readyFight && !po){
+		if(b_readyFight && !hpFilled){
 			Reload_HP();
 			Invoke("He",3);
 		}
 	}
 
 	void He(){
-		po = true;
+		hpFilled = true;
 	}
 
 	/// <summary>
@@ -187,15 +187,15 @@ public class GameController : MonoBehaviour {
 
 	public void Reload_HP(){
 		for(int i=0;i<arrHPMana.Length;i++){
-			// ma is shared and grows once per bar per frame, so with n bars the fill rises n/4 per
+			// hpFill is shared and grows once per bar per frame, so with n bars the fill rises n/4 per
 			// second; Default_HP sets it back to 0 for the next fight.
-			ma += Time.deltaTime/4;
-			arrHPMana[i].GetComponent<Image>().fillAmount = ma;
+			hpFill += Time.deltaTime/4;
+			arrHPMana[i].GetComponent<Image>().fillAmount = hpFill;
 		}
 	}
 
 	void Default_HP(){
-		ma = 0;
+		hpFill = 0;
 		for(int i=0;i<arrHPMana.Length;i++){
 			arrHPMana[i].GetComponent<Image>().fillAmount = 0;
 			arrHPMana[i].transform.localScale = new Vector3(1f,1f,1f);
@@ -248,7 +248,7 @@ public class GameController : MonoBehaviour {
 	/// again.
 	/// </summary>
 	public void Reset(){
-		po = false;
+		hpFilled = false;
 
 		b_readyFight = false;
 		b_Battle = false;
