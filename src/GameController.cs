@@ -338,9 +338,9 @@ public class GameController : MonoBehaviour {
 
 		End(false);
 
-		GameObject b_b = GameObject.Find("Canvas").transform.FindChild("Battle").gameObject;
+		GameObject battle = GameObject.Find("Canvas").transform.FindChild("Battle").gameObject;
 		// Scaling to zero hides the battle UI while keeping it active; Reset scales it back to 1.
-		b_b.transform.localScale = new Vector3(0f,0f,0f);
+		battle.transform.localScale = new Vector3(0f,0f,0f);
 	}
 
 	public void Lose(){
@@ -369,16 +369,16 @@ public class GameController : MonoBehaviour {
 		}
 		else{	//MainMenu
 			Application.LoadLevel("MainMenu");
-			GameObject gm = GameObject.FindGameObjectWithTag("Music");
-			Destroy(gm);
+			GameObject music = GameObject.FindGameObjectWithTag("Music");
+			Destroy(music);
 			Destroy(player);
 		}
 	}
 
 	public void btnMainMenu_Click(){
 		Application.LoadLevel("MainMenu");
-		GameObject gm = GameObject.FindGameObjectWithTag("Music");
-		Destroy(gm);
+		GameObject music = GameObject.FindGameObjectWithTag("Music");
+		Destroy(music);
 		Destroy(player);
 	}
 
