@@ -21,7 +21,7 @@ public class HP : MonoBehaviour {
 	public GameObject[] effect;
 
 	public GameObject eff_bang;
-	bool dd;
+	bool bangSpawned;
 
 	void Start () {
 		if(Application.loadedLevelName == "Fight"){
@@ -81,8 +81,8 @@ public class HP : MonoBehaviour {
 			GetComponent<Weapons>().WS = Weapons_Use.Die;
 			SoundManager.SML.Sound("Dead");
 
-			if(!dd){
-				dd = true;
+			if(!bangSpawned){
+				bangSpawned = true;
 				Instantiate(eff_bang, transform.position, Quaternion.identity);
 			}
 		}
@@ -103,13 +103,13 @@ public class HP : MonoBehaviour {
 	/// <summary>
 	/// Clamps negative hp back to 0 so the death check in Update can fire on the next frame.
 	/// </summary>
-	void setHealthBar(float myHealh){
+	void setHealthBar(float myHealth){
 		if(hp < 0){
 			hp = 0;
 			healthBar.GetComponent<Image>().fillAmount = 0;
 		}
 		else{
-			healthBar.GetComponent<Image>().fillAmount = myHealh;
+			healthBar.GetComponent<Image>().fillAmount = myHealth;
 		}
 
 	}
@@ -187,10 +187,10 @@ public class HP : MonoBehaviour {
 		else{
 			transform.position = new Vector3(transform.position.x+0.4f, transform.position.y, transform.position.z);
 		}
-		StartCoroutine(EE());
+		StartCoroutine(Restore_Pos());
 	}
 
-	IEnumerator EE(){
+	IEnumerator Restore_Pos(){
 		yield return new WaitForSeconds(0.1f);
 		transform.position = new Vector3(pos, transform.position.y, transform.position.z);
 		knocked = false;
