@@ -8,7 +8,7 @@ using System.Collections;
 public class Flash : MonoBehaviour
 {
     public int timeDestroy;
-    private bool fac;
+    private bool fading;
     public string id_st;
 	void Start ()
     {
@@ -23,7 +23,7 @@ public class Flash : MonoBehaviour
 
     void Update ()
     {
-        if(fac == true)
+        if(fading == true)
         {
             // Alpha drops by half a unit per second, so from 1 it reaches 0 in 2 seconds.
             transform.GetChild(0).transform.GetChild(0).GetComponent<ParticleSystem>().startColor = new Color(255, 255, 255, transform.GetChild(0).transform.GetChild(0).GetComponent<ParticleSystem>().startColor.a - Time.deltaTime/2);
@@ -32,7 +32,7 @@ public class Flash : MonoBehaviour
 
     void Laze()
     {
-        fac = true;
+        fading = true;
     }
 
     IEnumerator Destroy()
