@@ -15,8 +15,8 @@ public class Shield : MonoBehaviour {
 	void Start () {
 		Invoke("Destroy",time_Destroy);
 
-		// lstPati holds this object and its children with no duplicates; in battle SH halves each
-		// particle start size.
+		// lstPati holds this object and its children with no duplicates; in battle Half_Size halves
+		// each particle start size.
 		if(GetComponent<ParticleSystem>() && !lstPati.Contains(gameObject)){
 			lstPati.Add(gameObject);
 		}
@@ -28,7 +28,7 @@ public class Shield : MonoBehaviour {
 		}
 
 		if(GameController.b_Battle){
-			SH();
+			Half_Size();
 		}
 
 		SoundManager.SML.Sound("bat khien");
@@ -54,7 +54,7 @@ public class Shield : MonoBehaviour {
 		}
 	}
 
-	void SH(){
+	void Half_Size(){
 		for(int i=0;i<lstPati.Count;i++){
 			lstPati[i].GetComponent<ParticleSystem>().startSize = lstPati[i].GetComponent<ParticleSystem>().startSize/2;
 		}
