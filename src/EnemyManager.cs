@@ -32,16 +32,16 @@ public class EnemyManager : MonoBehaviour
     {
         // The integer Range excludes the upper bound, so rd is a valid index. An empty list spawns
         // nothing.
-        float rd = Random.Range(0, lstEnemy.Count);
+        int rd = Random.Range(0, lstEnemy.Count);
         for (int i = 0; i < lstEnemy.Count; i++)
         {
             if(i == rd)
             {
-                GameObject a = Instantiate(lstEnemy[i].gameObject);
-                a.transform.position = posStart;
+                GameObject enemy = Instantiate(lstEnemy[i].gameObject);
+                enemy.transform.position = posStart;
                 // The spawned enemy moves toward target_2.
-                a.GetComponent<MoveAI>().Target = target_2.transform;
-                a.gameObject.tag = "Enemy";
+                enemy.GetComponent<MoveAI>().Target = target_2.transform;
+                enemy.gameObject.tag = "Enemy";
                 // Removing the spawned entry means each creature appears as an opponent at most
                 // once.
                 lstEnemy.RemoveAt(i);
