@@ -185,11 +185,11 @@ public class FireControlSystem : MonoBehaviour
     }
 
     //Bat nut tan cong
-    public void Active_Button(bool a)
+    public void Active_Button(bool active)
     {
         for (int i = 0; i < lstButton_Control.Count; i++)
         {
-            lstButton_Control[i].GetComponent<Button>().enabled = a;
+            lstButton_Control[i].GetComponent<Button>().enabled = active;
         }
     }
 
@@ -221,8 +221,8 @@ public class FireControlSystem : MonoBehaviour
             GC.Notification("EnemyTurn");
             StartCoroutine(GC.Off_Notification());
             // Assumes an object tagged Enemy exists. Its weapon state is reset for its attack.
-            GameObject a = GameObject.FindGameObjectWithTag("Enemy");
-            a.GetComponent<Weapons>().WS = Weapons_Use.Normal;
+            GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
+            enemy.GetComponent<Weapons>().WS = Weapons_Use.Normal;
         }
     }
 
