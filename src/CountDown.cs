@@ -55,12 +55,12 @@ public class CountDown : MonoBehaviour
 	}
 
     //Hien thi so giay
-    private void Active(string a)
+    private void Active(string digit)
     {
         for (int i = 0; i < lstNumbers.Count; i++)
         {
             // Children match by name, so exactly one digit is visible, or none if nothing matches.
-            if(a == lstNumbers[i].name)
+            if(digit == lstNumbers[i].name)
             {
                 lstNumbers[i].gameObject.SetActive(true);
             }
