@@ -385,9 +385,9 @@ public class GameController : MonoBehaviour {
 	/// <summary>
 	/// true shows every HP bar, false hides them all.
 	/// </summary>
-	void End(bool a){
+	void End(bool show){
 		for(int i=0;i<arrBarHP.Length;i++){
-			if(a){
+			if(show){
 				arrBarHP[i].SetActive(true);
 			}
 			else{
