@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;	//List
 
 /// <summary>
-/// Spawns the prefab from lstWeapons whose tag matches w and sets it up for the side that fired.
+/// Spawns the prefab from lstWeapons whose tag matches weaponTag and sets it up for the side that
+/// fired.
 /// </summary>
 public class Weapons : MonoBehaviour {
 
@@ -23,11 +24,11 @@ public class Weapons : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every prefab in lstWeapons with tag w is spawned, so duplicate tags fire more than once.
+	/// Every prefab in lstWeapons with tag weaponTag is spawned, so duplicate tags fire more than once.
 	/// </summary>
-	public void Active_Weapons(string w, Transform pos, GameObject parent){	//Function Active Weapons
+	public void Active_Weapons(string weaponTag, Transform pos, GameObject parent){	//Function Active Weapons
 		for(int i=0; i < lstWeapons.Count ;i++){	//Finding... Danh sach dan 
-			if(lstWeapons[i].tag == w){	//Xac dinh dan dan 
+			if(lstWeapons[i].tag == weaponTag){	//Xac dinh dan dan 
 
 				GameObject obj = Instantiate(lstWeapons[i].gameObject,pos.transform.position, Quaternion.identity) as GameObject;
 				
