@@ -21,9 +21,9 @@ public class Character : MonoBehaviour {
             {
                 // Every prefab whose name matches the selection is spawned, and each copy survives
                 // scene loads.
-                GameObject t = Instantiate(arrCharacter[i]);
-                DontDestroyOnLoad(t);
-                t.tag = "Player";
+                GameObject character = Instantiate(arrCharacter[i]);
+                DontDestroyOnLoad(character);
+                character.tag = "Player";
             }
         }
     }
