@@ -15,8 +15,8 @@ public class CameraFollow : MonoBehaviour
 	{
         // Only X tracks the target. Y is kept and Z is fixed at -20 so the camera stays in front
         // of the 2D scene.
-        Vector3 tg = new Vector3 (target.position.x, transform.position.y, -20);
+        Vector3 targetPos = new Vector3 (target.position.x, transform.position.y, -20);
         // Slerp clamps its factor to 1, so this snaps straight to the target every frame.
-        transform.position = Vector3.Slerp(transform.position, tg, 100000);
+        transform.position = Vector3.Slerp(transform.position, targetPos, 100000);
 	}
 }
